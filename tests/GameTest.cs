@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -56,6 +57,12 @@ public abstract class GameTest
 		try { action(); }
 		finally { Console.SetOut(output); Console.SetError(error); }
 		return log.ToString();
+	}
+
+	// The player's data as saved
+	protected PlayerData Saved()
+	{
+		return JsonConvert.DeserializeObject<PlayerData>(File.ReadAllText(Path.Combine(dataPath, "PlayerData.json")));
 	}
 
 	protected static GameManager Game { get { return MonoBehaviorHelper<GameManager>.Instance; } }

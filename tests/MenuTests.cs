@@ -1,5 +1,4 @@
 using System.IO;
-using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -101,7 +100,7 @@ public class MenuTests : GameTest
 
 		Tap(ui.HackDiamond_Btn);
 		Assert.Equal(Game.HackDiamonds.ToString(), ui.Diamond_Txt.text);
-		PlayerData saved = JsonConvert.DeserializeObject<PlayerData>(File.ReadAllText(Path.Combine(dataPath, "PlayerData.json")));
+		PlayerData saved = Saved();
 		Assert.Equal(Game.HackDiamonds, saved.DiamondCount);
 	}
 
@@ -189,7 +188,7 @@ public class MenuTests : GameTest
 		Assert.Equal(left.ToString(), ui.Diamond_Txt.text);
 		Assert.Equal("SELECTED", ui.SelectCar_Txt.text);
 		Assert.Equal("✓", ui.ShopPrice_Txt.text);
-		PlayerData saved = JsonConvert.DeserializeObject<PlayerData>(File.ReadAllText(Path.Combine(dataPath, "PlayerData.json")));
+		PlayerData saved = Saved();
 		Assert.Equal(left, saved.DiamondCount);
 		Assert.Equal(1, saved.SelectedCar);
 		Assert.Equal(new[] { 0, 1 }, saved.PurchasedCars);

@@ -39,8 +39,8 @@ public class GameManager : MonoBehaviorHelper<GameManager>
 
 	void Start()
 	{
-		MonoBehaviorHelper<UiManager>.Instance.InitUi(playerData.SelectedCar, playerData.DiamondCount, playerData.SoundStatus, playerData.VibrationStatus);
-		MonoBehaviorHelper<UiManager>.Instance.UpdateBestScore(playerData.BestScore);
+		UiManager.Instance.InitUi(playerData.SelectedCar, playerData.DiamondCount, playerData.SoundStatus, playerData.VibrationStatus);
+		UiManager.Instance.UpdateBestScore(playerData.BestScore);
 	}
 
 	#endregion
@@ -50,7 +50,7 @@ public class GameManager : MonoBehaviorHelper<GameManager>
 
 	public void StartTheGame()
 	{
-		MonoBehaviorHelper<UiManager>.Instance.StartTheGame();
+		UiManager.Instance.StartTheGame();
 	}
 
 	//Flip, save and return the sound status
@@ -113,7 +113,7 @@ public class GameManager : MonoBehaviorHelper<GameManager>
 	void SaveDiamonds()
 	{
 		Save();
-		MonoBehaviorHelper<UiManager>.Instance.UpdateDiamondCount(playerData.DiamondCount);
+		UiManager.Instance.UpdateDiamondCount(playerData.DiamondCount);
 	}
 
 	#endregion

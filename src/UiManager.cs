@@ -177,7 +177,7 @@ public class UiManager : SceneUi<UiManager>
 		_shopCarIndex = index;
 
 		//Update shop item price
-		ShopPrice_Txt.text = MonoBehaviorHelper<GameManager>.Instance.playerData.PurchasedCars.Contains(_shopCarIndex) ? "✓" : Cars[index].CarPrice.ToString();
+		ShopPrice_Txt.text = GameManager.Instance.playerData.PurchasedCars.Contains(_shopCarIndex) ? "✓" : Cars[index].CarPrice.ToString();
 
 		//Update select button text
 		SelectCar_Txt.text = _selectedCarIndex == _shopCarIndex ? "CURRENT CAR" : "SELECT CAR";
@@ -218,43 +218,43 @@ public class UiManager : SceneUi<UiManager>
 	{
 		// Stops the shop car animation so the car keeps a fixed pose during play.
 		ShopCarAnim.enabled = false;
-		MonoBehaviorHelper<GameManager>.Instance.StartTheGame();
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("TapToStart");
+		GameManager.Instance.StartTheGame();
+		AnalyticsManager.Instance.BtnClickEvent("TapToStart");
 	}
 
 	//Continue Btn click
 	void Continue_BtnClick()
 	{
-		Singleton<AdsManager>.Instance.ShowRewardBasedVideo();
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Continue");
+		AdsManager.Instance.ShowRewardBasedVideo();
+		AnalyticsManager.Instance.BtnClickEvent("Continue");
 	}
 
 	//Sound btn click
 	void Sound_BtnClick()
 	{
-		SoundStatus(MonoBehaviorHelper<GameManager>.Instance.UpdateSoundStatus());
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Sound");
+		SoundStatus(GameManager.Instance.UpdateSoundStatus());
+		AnalyticsManager.Instance.BtnClickEvent("Sound");
 	}
 
 	//Vibration btn click
 	void Vibration_BtnClick()
 	{
-		VibrationStatus(MonoBehaviorHelper<GameManager>.Instance.UpdateVibrationStatus());
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Vibration");
+		VibrationStatus(GameManager.Instance.UpdateVibrationStatus());
+		AnalyticsManager.Instance.BtnClickEvent("Vibration");
 	}
 
 	//Next level button click
 	void NextLevel_BtnClick()
 	{
-		MonoBehaviorHelper<GameManager>.Instance.Restart();
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("NextLevel");
+		GameManager.Instance.Restart();
+		AnalyticsManager.Instance.BtnClickEvent("NextLevel");
 	}
 
 	//Restart btn click
 	void Restart_BtnClick()
 	{
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Restart");
-		MonoBehaviorHelper<GameManager>.Instance.Restart();
+		AnalyticsManager.Instance.BtnClickEvent("Restart");
+		GameManager.Instance.Restart();
 	}
 
 	void Shop_BtnClick()
@@ -266,25 +266,25 @@ public class UiManager : SceneUi<UiManager>
 		// The animator must be enabled before SetBool has any visible effect.
 		ShopCarAnim.enabled = true;
 		ShopCarAnim.SetBool("Active", true);
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Shop");
+		AnalyticsManager.Instance.BtnClickEvent("Shop");
 	}
 
 	void NoAds_BtnClick()
 	{
 		NoAdsBtn_Anim.SetTrigger("Trigger");
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("NoAds");
+		AnalyticsManager.Instance.BtnClickEvent("NoAds");
 	}
 
 	void NoAdsBuy_BtnClick()
 	{
-		Singleton<PurchaseManager>.Instance.BuyNonConsumable();
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("NoAds-Buy");
+		PurchaseManager.Instance.BuyNonConsumable();
+		AnalyticsManager.Instance.BtnClickEvent("NoAds-Buy");
 	}
 
 	void NoAdsRestore_BtnClick()
 	{
-		Singleton<PurchaseManager>.Instance.RestorePurchases();
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("NoAds-Restore");
+		PurchaseManager.Instance.RestorePurchases();
+		AnalyticsManager.Instance.BtnClickEvent("NoAds-Restore");
 	}
 
 	void ShopBack_BtnClick()
@@ -296,7 +296,7 @@ public class UiManager : SceneUi<UiManager>
 		ShopCarAnim.SetBool("Active", false);
 		// Leaving the shop puts the selected car back on show, whichever car was being browsed.
 		ShowCar(_selectedCarIndex);
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Shop-BackBtn");
+		AnalyticsManager.Instance.BtnClickEvent("Shop-BackBtn");
 	}
 
 	void ShopNext_BtnClick()
@@ -306,7 +306,7 @@ public class UiManager : SceneUi<UiManager>
 		if (_shopCarIndex >= Cars.Length) { _shopCarIndex = 0; }
 
 		ShowCar(_shopCarIndex);
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Shop-NextCar");
+		AnalyticsManager.Instance.BtnClickEvent("Shop-NextCar");
 	}
 
 	void ShopPrevious_BtnClick()
@@ -316,7 +316,7 @@ public class UiManager : SceneUi<UiManager>
 		if (_shopCarIndex < 0) { _shopCarIndex = Cars.Length - 1; }
 
 		ShowCar(_shopCarIndex);
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("Shop-PreviousCar");
+		AnalyticsManager.Instance.BtnClickEvent("Shop-PreviousCar");
 	}
 
 	void SelectCar_BtnClick()
@@ -325,7 +325,7 @@ public class UiManager : SceneUi<UiManager>
 		if (_selectedCarIndex == _shopCarIndex) { return; }
 
 		//Check if the car is bought, or can be bought
-		bool status = MonoBehaviorHelper<GameManager>.Instance.PurchaseCar(_shopCarIndex, Cars[_shopCarIndex].CarPrice);
+		bool status = GameManager.Instance.PurchaseCar(_shopCarIndex, Cars[_shopCarIndex].CarPrice);
 
 		//If purchase successfull
 		if (status)
@@ -345,7 +345,7 @@ public class UiManager : SceneUi<UiManager>
 			StartCoroutine(InsufficientBalanceAnim());
 		}
 
-		Singleton<AnalyticsManager>.Instance.BtnClickEvent("SelectCar");
+		AnalyticsManager.Instance.BtnClickEvent("SelectCar");
 	}
 
 	//Update current score
@@ -420,7 +420,7 @@ public class UiManager : SceneUi<UiManager>
 		MenuButtons(false);
 
 		// Shows the level number as LevelManager holds it when the panel opens.
-		SuccessLevel_Txt.text = MonoBehaviorHelper<LevelManager>.Instance.currentLevel.ToString();
+		SuccessLevel_Txt.text = LevelManager.Instance.currentLevel.ToString();
 	}
 
 	//Show game over panel
@@ -492,7 +492,7 @@ public class UiManager : SceneUi<UiManager>
 
 		if (_hack >= 5)
 		{
-			MonoBehaviorHelper<GameManager>.Instance.Hack();
+			GameManager.Instance.Hack();
 			_hack = 0;
 		}
 	}

@@ -20,7 +20,7 @@ public class WarpSpeed : MonoBehaviour
 
 #region Analytics
 
-public class AnalyticsManager : Singleton<AnalyticsManager>
+public class AnalyticsManager : MonoBehaviorHelper<AnalyticsManager>
 {
 	public void BtnClickEvent(string eventName)
 	{
@@ -33,13 +33,13 @@ public class AnalyticsManager : Singleton<AnalyticsManager>
 
 #region Ads
 
-public class AdsManager : Singleton<AdsManager>
+public class AdsManager : MonoBehaviorHelper<AdsManager>
 {
 	// No ad network here: the rewarded video counts as watched and the game continues
 	public void ShowRewardBasedVideo()
 	{
 		Debug.Log("[Ads] No ad network: the rewarded video counts as watched");
-		MonoBehaviorHelper<UiManager>.Instance.ContinueTheGame(() => Debug.Log("[Ads] Reward given"));
+		UiManager.Instance.ContinueTheGame(() => Debug.Log("[Ads] Reward given"));
 	}
 }
 
@@ -48,7 +48,7 @@ public class AdsManager : Singleton<AdsManager>
 
 #region Purchase
 
-public class PurchaseManager : Singleton<PurchaseManager>
+public class PurchaseManager : MonoBehaviorHelper<PurchaseManager>
 {
 	// The store answers unpaid
 	public void BuyNonConsumable()

@@ -84,7 +84,7 @@ public class PlayTests : GameTest
 		Tap(ui.TapToStart_Btn);
 		WarpSpeed warp = ui.Warp_Particle.GetComponent<WarpSpeed>();
 		warp.Engaged = true;
-		MonoBehaviorHelper<LevelManager>.Instance.currentLevel = 4;
+		LevelManager.Instance.currentLevel = 4;
 		ui.ShowSuccessPanel();
 		Assert.True(ui.Success_Panel.activeSelf);
 		Assert.Equal("4", ui.SuccessLevel_Txt.text);
@@ -127,7 +127,7 @@ public class PlayTests : GameTest
 	public void FlashFadesOutThenHidesAndCallsBack()
 	{
 		int called = 0;
-		Flash flash = MonoBehaviorHelper<Flash>.Instance;
+		Flash flash = Flash.Instance;
 		flash.DoFlash(() => called++);
 		Assert.True(flash.Flash_Img.gameObject.activeSelf);
 		Assert.Equal(1, flash.Flash_Img.color.a);
@@ -187,7 +187,7 @@ public class PlayTests : GameTest
 	public void InstanceFindsTheOneLogsDuplicatesAndFindsAgainAfterADestroy()
 	{
 		LevelManager one = null;
-		Assert.Equal("", Logged(() => one = MonoBehaviorHelper<LevelManager>.Instance));
+		Assert.Equal("", Logged(() => one = LevelManager.Instance));
 		Assert.Same(Find<LevelManager>(), one);
 
 		Object.Destroy(one.gameObject);
@@ -196,7 +196,7 @@ public class PlayTests : GameTest
 		Engine.Frame();
 
 		LevelManager found = null;
-		Assert.Contains("more than 1", Logged(() => found = MonoBehaviorHelper<LevelManager>.Instance));
+		Assert.Contains("more than 1", Logged(() => found = LevelManager.Instance));
 		Assert.Same(second, found);
 	}
 

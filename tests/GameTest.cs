@@ -65,7 +65,5 @@ public abstract class GameTest
 		return JsonConvert.DeserializeObject<PlayerData>(File.ReadAllText(Path.Combine(dataPath, "PlayerData.json")));
 	}
 
-	protected static GameManager Game { get { return GameManager.Instance; } }
-
 	#endregion
 }

@@ -99,15 +99,15 @@ public class MenuTests : GameTest
 		Assert.Equal("0", ui.Diamond_Txt.text);
 
 		Tap(ui.HackDiamond_Btn);
-		Assert.Equal(Game.HackDiamonds.ToString(), ui.Diamond_Txt.text);
+		Assert.Equal(GameManager.Instance.HackDiamonds.ToString(), ui.Diamond_Txt.text);
 		PlayerData saved = Saved();
-		Assert.Equal(Game.HackDiamonds, saved.DiamondCount);
+		Assert.Equal(GameManager.Instance.HackDiamonds, saved.DiamondCount);
 	}
 
 	[Fact]
 	public void RestartAndNextLevelReloadTheSceneWithThePlayersData()
 	{
-		Game.Hack();
+		GameManager.Instance.Hack();
 		Tap(ui.Shop_Btn);
 		Tap(ui.ShopNext_Btn);
 		Tap(ui.SelectCar_Btn);
@@ -179,12 +179,12 @@ public class MenuTests : GameTest
 	[Fact]
 	public void SelectCarBuysItWithEnoughDiamonds()
 	{
-		Game.Hack();
+		GameManager.Instance.Hack();
 		Tap(ui.Shop_Btn);
 		Tap(ui.ShopNext_Btn);
 		Tap(ui.SelectCar_Btn);
 
-		int left = Game.HackDiamonds - ui.Cars[1].CarPrice;
+		int left = GameManager.Instance.HackDiamonds - ui.Cars[1].CarPrice;
 		Assert.Equal(left.ToString(), ui.Diamond_Txt.text);
 		Assert.Equal("SELECTED", ui.SelectCar_Txt.text);
 		Assert.Equal("✓", ui.ShopPrice_Txt.text);
@@ -204,7 +204,7 @@ public class MenuTests : GameTest
 		Assert.Equal(Color.red, ui.ShopPrice_Txt.color);
 		Assert.Equal("SELECT CAR", ui.SelectCar_Txt.text);
 		Assert.Equal("0", ui.Diamond_Txt.text);
-		Assert.Equal(0, Game.playerData.SelectedCar);
+		Assert.Equal(0, GameManager.Instance.playerData.SelectedCar);
 		Run(0.45f);
 		Assert.Equal(Color.red, ui.ShopPrice_Txt.color);
 		Run(0.1f);
@@ -214,7 +214,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void SelectCarOwnedIsFreeAndTheCurrentCarDoesNothing()
 	{
-		Game.Hack();
+		GameManager.Instance.Hack();
 		Tap(ui.Shop_Btn);
 		Tap(ui.ShopNext_Btn);
 		Tap(ui.SelectCar_Btn);
@@ -224,7 +224,7 @@ public class MenuTests : GameTest
 		Tap(ui.SelectCar_Btn);
 		Assert.Equal("SELECTED", ui.SelectCar_Txt.text);
 		Assert.Equal(diamonds, ui.Diamond_Txt.text);
-		Assert.Equal(0, Game.playerData.SelectedCar);
+		Assert.Equal(0, GameManager.Instance.playerData.SelectedCar);
 
 		Assert.DoesNotContain("SelectCar", Logged(() => Tap(ui.SelectCar_Btn)));
 	}
